@@ -1,0 +1,38 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ColorByAmmo : MonoBehaviour
+{
+	public Cannon plane;
+
+	protected Color color;
+
+	public Color color1;
+
+	public Color color2;
+
+	public ColorByAmmo()
+	{
+		color = Color.green;
+	}
+
+	public virtual void Update()
+	{
+		float single;
+		single = plane.GetAmmoPercent();
+		color = Color.Lerp(color1, color2, single);
+		// SetColor is the override point, so subclasses can apply the colour to something other
+		// than the material.
+		SetColor();
+	}
+
+	public virtual void SetColor()
+	{
+		this.renderer.material.color = color;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ShowAchievementsOnMouseDown:MonoBehaviour 
+{
+	public void OnMouseDown () 
+	{
+		MyGPGS.Instance.ShowAchievements();
+	}
+}
