@@ -49,8 +49,8 @@ public class AICannon : MonoBehaviour
 	}
 
 	public void Hit(Missile missile) {
-		// Only a result of 0 destroys the turret.
-		if(Missile.HitByMode(missile.damage, party, missile.party) == 0) {
+		// Any hit that does damage destroys the turret.
+		if(Missile.HitByMode(missile.damage, party, missile.party) > 0) {
 			Destroy(gameObject);
 		}
 	}

@@ -10,4 +10,8 @@ public class Debug : MonoBehaviour {
 	
 	public void Update () {
 	}
+
+	public static void Log (object message) {
+		UnityEngine.Debug.Log(message);
+	}
 }

@@ -3,6 +3,7 @@ using System.Collections;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using UnityEngine;
+using Array = System.Array;
 
 #pragma warning disable 1591, 0114, 0108, 0162, 0219, 0618
 [Serializable]

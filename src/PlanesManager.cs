@@ -461,7 +461,7 @@ public class PlanesManager : MonoBehaviour
    public virtual void CalculateStars()
    {
       // Missions with index 3 and 19 rate by their own objects instead of star times.
-      int isLevel = PlayerPrefs.GetInt("missionIndex",0);
+      int isLevel = PlayerPrefs.GetInt("MissionIndex",0);
       if (isLevel == 3)
       {
          float p = MissionBomber.instance.GetHPPercent();

@@ -1,0 +1,6 @@
+public enum DefeatReason
+{
+	Killed,
+	TimeOut,
+	AllyDestroyed
+}

@@ -1,0 +1,6 @@
+public enum FadeState
+{
+	FadeIn,
+	Display,
+	FadeOut
+}

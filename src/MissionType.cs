@@ -1,0 +1,6 @@
+public enum MissionType
+{
+	Destroy,
+	Protect,
+	Eliminate
+}

@@ -1,0 +1,7 @@
+public enum ProtectType
+{
+	Bomber,
+	Bombers,
+	Ballon,
+	Zeppelin
+}

@@ -1,0 +1,10 @@
+public enum ScreenType
+{
+	MissionComplete,
+	MissionFailed,
+	MissionObjectives,
+	AllyDown,
+	EnemyDown,
+	NextWave,
+	Achievement
+}

@@ -1,0 +1,7 @@
+public enum SquadronePhase
+{
+	NotSpawned,
+	Spawned,
+	Destroyed,
+	Waiting
+}
