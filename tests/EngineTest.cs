@@ -28,6 +28,12 @@ public abstract class EngineTest
 
 	protected EngineTest()
 	{
+		Restart();
+	}
+
+	/// <summary>A clean engine and the game's statics as at program start.</summary>
+	protected static void Restart()
+	{
 		EngineHost.Reset();
 		foreach (KeyValuePair<FieldInfo, object> s in statics)
 			s.Key.SetValue(null, s.Value is Array ? ((Array)s.Value).Clone() : s.Value);
