@@ -11,7 +11,7 @@ public class ActivateWhenPlanePopup : MonoBehaviour
 		// shown in its place.
 		if (UnclockPlanes.unlockWindow) {
 			planePopup.SetActive(true);
-			UnclockPlanes.unlockWindow = true;
+			UnclockPlanes.unlockWindow = false;
 		}
 	}
 }

@@ -165,8 +165,8 @@ public class RadarArrows : MonoBehaviour
 					// arrow points toward the side the target is actually on.
 					if (targetLocal.z < 0)
 					{
-						targetLocal.x = targetLocal.x * -1;
-						targetLocal.y = targetLocal.y * -1;
+						targetLocal.x = 1 - targetLocal.x;
+						targetLocal.y = 1 - targetLocal.y;
 					}
 					// Targets behind the camera are shown only when outside the central blindSpot
 					// box on both axes.

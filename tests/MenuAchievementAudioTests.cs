@@ -253,6 +253,10 @@ public class MenuAchievementAudioTests : EngineTest
 		window.gameObject.SetActive(true);
 		window.gameObject.SetActive(false);
 		Assert.True(popup.activeSelf);
+		popup.SetActive(false);
+		window.gameObject.SetActive(true);
+		window.gameObject.SetActive(false);
+		Assert.False(popup.activeSelf);
 	}
 
 	[Fact]

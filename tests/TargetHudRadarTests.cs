@@ -264,7 +264,7 @@ public class TargetHudRadarTests : EngineTest
 		LoadPlayer.playerGO = new GameObject("Player");
 		EngineHost.Child(Make("GUI", typeof(Camera)), "Hidable");
 		Make("Cam", typeof(Camera), typeof(RadarArrows));
-		Vector3[] at = { new Vector3(100, 0, 10), new Vector3(0, 100, 10), new Vector3(100, 100, 10), new Vector3(-100, -50, 10), new Vector3(0, 0, 2000), new Vector3(300, 0, 2000) };
+		Vector3[] at = { new Vector3(100, 0, 10), new Vector3(0, 100, 10), new Vector3(100, 100, 10), new Vector3(-100, -50, 10), new Vector3(0, 0, 2000), new Vector3(300, 0, 2000), new Vector3(30, 10, -10) };
 		for (int i = 0; i < at.Length; i++)
 		{
 			Targetable t = new GameObject("T").AddComponent<Targetable>();
@@ -272,9 +272,10 @@ public class TargetHudRadarTests : EngineTest
 			t.SetQuest(i == 4);
 		}
 		EngineHost.Frame();
-		// Off screen right, above, up-right and low left: on the edge, along the line from the centre.
+		// Off screen right, above, up-right, low left and behind up-right: on the edge, along the line
+		// from the centre.
 		// Of the two far ones only the quest target is marked.
-		Assert.Equal("enemy@1208,324 enemy@604,0 enemy@928,0 enemy@0,626 enemy_target@604,324", Marks());
+		Assert.Equal("enemy@1208,324 enemy@604,0 enemy@928,0 enemy@0,626 enemy_target@604,324 enemy@1208,123", Marks());
 		Assert.Empty(EngineHost.errors);
 	}
 }
