@@ -46,7 +46,6 @@ public class TargetHudRadarTests : EngineTest
 		Assert.False(ally.GetQuest());
 
 		// AICannonFront and MissionTarget find the manager on "Scripts".
-		GameObject.Find("Scripts").name = "Loader";
 		pm.name = "Scripts";
 		Settings.mode3D = true;
 		GameObject turret = new GameObject("Turret");

@@ -43,9 +43,9 @@ public static class Program
 		RenderSettingsChanger environment = (RenderSettingsChanger)new GameObject("Environment").AddComponent(typeof(RenderSettingsChanger));
 		environment.sets = new[] { new RenderSettingSet { fogColor = new Color(0.7f, 0.8f, 0.9f), fogDensity = 0.001f, ambientLight = Color.white } };
 		((Force2DMode)new GameObject("Mode").AddComponent(typeof(Force2DMode))).mode3d = false;
-		GameObject scripts = new GameObject("Scripts");
-		scripts.AddComponent(typeof(LoadMissionSettings));
-		scripts.AddComponent(typeof(LoadPlayer));
+		GameObject loader = new GameObject("Loader");
+		loader.AddComponent(typeof(LoadMissionSettings));
+		loader.AddComponent(typeof(LoadPlayer));
 	}
 
 	public static void RegisterPrefabs()

@@ -207,7 +207,7 @@ namespace UnityEngine
 			return list;
 		}
 
-		static void RunAll(string name)
+		internal static void RunAll(string name)
 		{
 			foreach (MonoBehaviour mb in Live(true))
 				if (!mb.destroyed && !mb.pendingDestroy && Has(mb, name)) Call(mb, name, null);

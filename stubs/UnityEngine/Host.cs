@@ -164,6 +164,7 @@ namespace UnityEngine
 		{
 			Debug.Log("Application.Quit");
 			EngineHost.quit = true;
+			Engine.RunAll("OnApplicationQuit");
 		}
 
 		public static void OpenURL(string url)
