@@ -5,10 +5,10 @@ using UnityEngine;
 public class CharacterMotor : MonoBehaviour
 {
 	public Vector3 inputMoveDirection;
-	public float maxSpeed = 6;
+	private float speed = 6;
 
 	public void Update()
 	{
-		transform.position = transform.position + inputMoveDirection * maxSpeed * Time.deltaTime;
+		transform.position = transform.position + inputMoveDirection * speed * Time.deltaTime;
 	}
 }

@@ -119,7 +119,7 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1;
-		public static int frameCount { get; internal set; }
+		internal static int frameCount;
 		public static float time { get { return (float)now; } }
 		public static float timeSinceLevelLoad { get { return (float)(now - levelStart); } }
 
@@ -348,12 +348,12 @@ namespace UnityEngine
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum Space { World, Self }
-	public enum KeyCode { None, Escape, F }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
-	public enum EventType { Repaint, Layout }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum TextureFormat { ARGB32, RGBA32, RGB24 }
+	public enum KeyCode { Escape, F }
+	public enum TouchPhase { Began, Moved }
+	public enum RuntimePlatform { WindowsEditor, IPhonePlayer, Android }
+	public enum EventType { Repaint }
+	public enum ScaleMode { ScaleAndCrop }
+	public enum TextureFormat { ARGB32 }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }

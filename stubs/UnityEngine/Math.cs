@@ -141,8 +141,6 @@ namespace UnityEngine
 			return FromAxes(r, u, f);
 		}
 
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-
 		static Quaternion FromAxes(Vector3 c0, Vector3 c1, Vector3 c2)
 		{
 			// Columns of the rotation matrix are the rotated right, up and forward axes.
@@ -316,7 +314,6 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
 		internal static readonly IFormatProvider Invariant = System.Globalization.CultureInfo.InvariantCulture;
 
 		public static float Sin(float f) { return (float)Math.Sin(f); }
