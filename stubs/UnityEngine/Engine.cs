@@ -17,7 +17,7 @@ namespace UnityEngine
 		static readonly List<Object> toDestroy = new List<Object>();
 		static readonly List<KeyValuePair<Object, double>> timedDestroys = new List<KeyValuePair<Object, double>>();
 		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
 		internal static bool building;
 		internal static string levelToLoad;
 		internal static AsyncOperation levelOperation;
@@ -118,42 +118,29 @@ namespace UnityEngine
 		// ---- script calls ----
 
 		/// <summary>Finds a script method by name: one taking the value when it fits, else one without parameters.</summary>
-		internal static MethodInfo FindMethod(Type type, string name, object value)
+		static MethodInfo FindMethod(Type type, string name, object value)
 		{
-			MethodInfo none = null;
-			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-			{
+			MethodInfo found, none = null;
+			(Type, string, Type) key = (type, name, value == null ? null : value.GetType());
+			if (methods.TryGetValue(key, out found)) return found;
+			for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (m.Name != name) continue;
 					ParameterInfo[] ps = m.GetParameters();
-					if (ps.Length == 1 && value != null && ps[0].ParameterType.IsInstanceOfType(value)) return m;
+					if (found == null && ps.Length == 1 && value != null && ps[0].ParameterType.IsInstanceOfType(value)) found = m;
 					if (ps.Length == 0 && none == null) none = m;
 				}
-			}
-			return none;
+			return methods[key] = found ?? none;
 		}
 
-		static MethodInfo Lifecycle(Type type, string name, Type argument)
-		{
-			MethodInfo m;
-			if (methods.TryGetValue((type, name), out m)) return m;
-			for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-				foreach (MethodInfo candidate in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					ParameterInfo[] ps = candidate.GetParameters();
-					if (candidate.Name == name && (argument == null ? ps.Length == 0 : ps.Length == 1 && ps[0].ParameterType == argument)) { m = candidate; break; }
-				}
-			methods[(type, name)] = m;
-			return m;
-		}
+		static bool Has(MonoBehaviour mb, string name) { return FindMethod(mb.GetType(), name, null) != null; }
 
-		internal static bool Has(MonoBehaviour mb, string name) { return Lifecycle(mb.GetType(), name, null) != null; }
-
-		internal static void Call(MonoBehaviour mb, string name, object argument)
+		/// <summary>Calls a script method, passing the value when the method takes one.</summary>
+		internal static void Call(MonoBehaviour mb, string name, object value)
 		{
-			MethodInfo m = Lifecycle(mb.GetType(), name, argument == null ? null : argument is Collision ? typeof(Collision) : typeof(Collider));
-			if (m != null) Invoke(mb, m, argument == null ? null : new object[] { argument });
+			MethodInfo m = FindMethod(mb.GetType(), name, value);
+			if (m != null) Invoke(mb, m, m.GetParameters().Length == 0 ? null : new[] { value });
 		}
 
 		/// <summary>Runs a script method; an exception is logged, as the engine does, and play goes on.</summary>
@@ -180,11 +167,9 @@ namespace UnityEngine
 				foreach (Component c in target.components.ToArray())
 				{
 					MonoBehaviour mb = c as MonoBehaviour;
-					if (mb == null || mb.destroyed) continue;
-					MethodInfo m = FindMethod(mb.GetType(), name, value);
-					if (m == null) continue;
+					if (mb == null || mb.destroyed || FindMethod(mb.GetType(), name, value) == null) continue;
 					received = true;
-					Invoke(mb, m, m.GetParameters().Length == 0 ? null : new[] { value });
+					Call(mb, name, value);
 				}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
