@@ -247,6 +247,8 @@ public class Airplane : MonoBehaviour
 	}
 	
 	public virtual void FixedUpdate() {
+		if (playerCraft && !Settings.pause)
+			SetJoystick(ReadControls());
 		UpdateHP();
 		UpdateStick();
 		// The delay timer keeps counting during pause, but the plane does not move.
@@ -282,6 +284,22 @@ public class Airplane : MonoBehaviour
 			angles.y = stick.x * maxRot;
 			rudder2.localEulerAngles = angles;
 		}
+		gameObject.BroadcastMessage("SetStick", stick.x, SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>
+	/// The stick from the chosen controls (0-mouse 1-keys 2-accelerometer): right turns right (stick.x
+	/// below 0) and pulling back climbs (stick.y below 0).
+	/// </summary>
+	public virtual Vector2 ReadControls() {
+		Vector2 s;
+		if (Settings.controls == 0)
+			s = new Vector2(Input.mousePosition.x * 2 / Screen.width - 1, Input.mousePosition.y * 2 / Screen.height - 1);
+		else if (Settings.controls == 1)
+			s = new Vector2(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"));
+		else
+			s = new Vector2(Input.acceleration.x, Input.acceleration.y) * Settings.accSensitivity;
+		return new Vector2(Mathf.Clamp(-s.x, -1, 1), Mathf.Clamp(s.y, -1, 1));
 	}
 
 	public virtual float GetManualSpeed() {

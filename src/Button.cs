@@ -24,6 +24,11 @@ public class Button : MonoBehaviour
 	}
 	public void Update()
 	{
+		// Hit while the centre ray of the player's view (the stereo rig in 3D, the main camera in 2D)
+		// meets this button's collider.
+		Transform view = Settings.mode3D ? Camera.main.transform.parent : Camera.main.transform;
+		RaycastHit hit;
+		isHit = Physics.Raycast(new Ray(view.position, view.forward), out hit) && hit.collider.gameObject == gameObject;
 		if(isHit)
 		{
 			fButtonFill += Time.deltaTime * fillSpeed;
@@ -40,6 +45,7 @@ public class Button : MonoBehaviour
 			// Looking away resets the fill, so progress never carries over between gazes.
 			fButtonFill = 0;
 		}
+		if(circularProgress) circularProgress.SetBar(fButtonFill);
 
 	}
 

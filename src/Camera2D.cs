@@ -38,6 +38,7 @@ public class Camera2D : MonoBehaviour
 			// clamped without euler wrap-around.
 			fRotateA = transform.localEulerAngles.y;
 			fRotateB = transform.localEulerAngles.x;
+			if(fRotateB > 180) fRotateB -= 360;
 			pCamera.AddComponent(typeof(RadarArrows));
 		}
 	}	

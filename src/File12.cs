@@ -943,10 +943,11 @@ public class LoadMissionSettings : MonoBehaviour
 
     public virtual void Awake()
     {
-        // MissionIndex is zero-based, so index 0 loads "MissionSettings/Mission1".
+        // MissionIndex is zero-based, so index 0 loads "MissionSettings/Mission1". The clone is
+        // the mission's scripts object that MissionTarget, AICannonFront and MissionObjectives find.
         UnityEngine.Object.Instantiate(Resources.Load(
                 RuntimeServices.op_Addition("MissionSettings/Mission", 
-                    PlayerPrefs.GetInt("MissionIndex", 0) + 1)));
+                    PlayerPrefs.GetInt("MissionIndex", 0) + 1))).name = "Scripts";
     }
 
     public virtual void Main()

@@ -12,6 +12,7 @@ public class MissionSettings : MonoBehaviour {
 	
 	void Start () 
 	{
+		Settings.Load();
 		if(clouds)	clouds.SetActive(Settings.clouds);
 		AudioListener.volume = Settings.volume;	
 		soundVolume = Settings.volume;
@@ -24,11 +25,13 @@ public class MissionSettings : MonoBehaviour {
 	{
 		if(clouds)	clouds.SetActive(true);
 		Settings.clouds = true;
+		Settings.Save();
 	}
 	public void CloudsOff()
 	{
 		if(clouds)	clouds.SetActive(false);	
 		Settings.clouds = false;
+		Settings.Save();
 	}
 	
 	public void SetClouds(int value)
@@ -37,6 +40,7 @@ public class MissionSettings : MonoBehaviour {
 		bool c = value > 0 ? true : false;
 		if(clouds)	clouds.SetActive(c);	
 		Settings.clouds = c;
+		Settings.Save();
 	}
 	
 	public void SoundOn()
@@ -44,6 +48,7 @@ public class MissionSettings : MonoBehaviour {
 		soundVolume = 1;
 		AudioListener.volume = soundVolume;	
 		Settings.volume = soundVolume;
+		Settings.Save();
 	}
 	
 	public void SoundOff()
@@ -51,6 +56,7 @@ public class MissionSettings : MonoBehaviour {
 		soundVolume = 0;
 		AudioListener.volume = soundVolume;	
 		Settings.volume = soundVolume;
+		Settings.Save();
 	}
 	
 	public void SetSound(float value)
@@ -58,22 +64,26 @@ public class MissionSettings : MonoBehaviour {
 		soundVolume = value;
 		AudioListener.volume = value;	
 		Settings.volume = value;
+		Settings.Save();
 	}
 	
 	public void SetSensivity(float value)
 	{
 		inputSensivity = value;	
 		Settings.accSensitivity = inputSensivity*(maxSensivity-minSensivity)+minSensivity;
+		Settings.Save();
 	}
 	
 	public void ControlsA()
 	{
 		Settings.controls = 1;
+		Settings.Save();
 	}
 	
 	public void ControlsT()
 	{
 		Settings.controls = 2;
+		Settings.Save();
 	}
 	
 	void Update()

@@ -61,6 +61,7 @@ public class Settings:MonoBehaviour
 		PlayerPrefs.SetInt("SettingsControls", controls);
 		PlayerPrefs.SetFloat("SettingsVolume", volume);
 		PlayerPrefs.SetFloat("SettingsAccSens", accSensitivity);
+		PlayerPrefs.Save();
 	}
 	
 	public static bool UseAccelerometer()

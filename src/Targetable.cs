@@ -8,7 +8,7 @@ public class Targetable : MonoBehaviour
 {
 	private int party = 2;
 	private bool quest;
-	private PlanesManager manager;
+	protected PlanesManager manager;
 
 	public void SetParty(int p)
 	{

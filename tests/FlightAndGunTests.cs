@@ -37,6 +37,8 @@ public class FlightAndGunTests : EngineTest
 		throttle.airplane = plane;
 		throttle.guiCamera = gui;
 		throttle.pointer = EngineHost.Child(throttle.gameObject, "Pointer");
+		Animation pilot = EngineHost.Child(go, "Pilot").AddComponent<Animation>();
+		pilot.gameObject.AddComponent<AnimatePilot>();
 
 		EngineHost.Run(1);
 		Assert.Equal(300, plane.maxHeight);
@@ -48,15 +50,50 @@ public class FlightAndGunTests : EngineTest
 		EngineHost.Mouse(new Vector3(640, 360, 0));
 		throttle.SendMessage("OnMouseDrag");
 		Assert.Equal(0.65f, plane.manualSpeed, 3);
-		plane.SetJoystick(new Vector2(1, 0));
+		Assert.Equal(0.5f, pilot["pilot"].time);
+		// Holding the left key banks and turns left, and the pilot leans with the stick.
+		EngineHost.Axis("Horizontal", -1);
 		EngineHost.Run(1);
 		Assert.True(go.audio.pitch < 1.4f);
+		Assert.Equal(1, pilot["pilot"].time);
 		Assert.Equal(50, go.transform.localEulerAngles.z, 0);
 		Assert.Equal(45, plane.aileronL.localEulerAngles.x, 0);
 		Assert.Equal(45, plane.rudder.localEulerAngles.y, 0);
 		Assert.True(go.transform.forward.x < -0.5f);
 		Assert.Equal(348.6f, view.transform.localEulerAngles.z, 1);
 		Assert.Empty(EngineHost.errors);
+	}
+
+	// Each control turns right for input to the right and climbs for pulling back, and only the
+	// chosen one is read; a higher tilt sensitivity turns faster.
+	[Fact]
+	public void Controls_TurnRightAndClimbByTheChosenInput()
+	{
+		Assert.True(Turn(0, () => EngineHost.Mouse(new Vector3(960, 180, 0))) > 0);
+		Assert.True(Turn(1, () => { EngineHost.Axis("Horizontal", 1); EngineHost.Axis("Vertical", -1); }) > 0);
+		float slow = Turn(2, () => Tilt(2));
+		Assert.True(Turn(2, () => Tilt(4)) > slow && slow > 0);
+	}
+
+	static void Tilt(float sensitivity)
+	{
+		Settings.accSensitivity = sensitivity;
+		EngineHost.Acceleration(new Vector3(0.1f, -0.1f, 0));
+	}
+
+	// The heading's x after half a second of the given input, the other inputs pointing left and
+	// down; the plane climbs.
+	static float Turn(int controls, System.Action input)
+	{
+		Restart();
+		Settings.controls = controls;
+		EngineHost.Mouse(new Vector3(0, 720, 0));
+		EngineHost.Acceleration(new Vector3(-0.1f, 0.1f, 0));
+		input();
+		Airplane plane = Player(200);
+		EngineHost.Run(0.5f);
+		Assert.True(plane.transform.forward.y > 0);
+		return plane.transform.forward.x;
 	}
 
 	[Theory]
@@ -72,7 +109,7 @@ public class FlightAndGunTests : EngineTest
 		Airplane plane = Player(y);
 		plane.manualSpeed = manual;
 		EngineHost.Run(3);
-		plane.SetJoystick(new Vector2(0, stickY));
+		EngineHost.Axis("Vertical", stickY);
 		EngineHost.Run(0.5f);
 		Assert.Equal(climb, System.Math.Sign(System.Math.Round(plane.transform.forward.y, 3)));
 		// climbing costs speed, diving gains it
@@ -112,11 +149,18 @@ public class FlightAndGunTests : EngineTest
 			GameObject wing = EngineHost.Child(enemy.partsPrefab, "Wing");
 			wing.AddComponent<Part>();
 			enemy.partsPrefab.AddComponent<PartsManager>().part = new[] { wing };
+			// The 2D plane carries its own GUI, which leaves the plane when it wakes.
+			GameObject plane2D = (GameObject)Resources.Load("Player1");
+			EngineHost.Register("Player1_2D", plane2D);
+			GUI2D gui = EngineHost.Child(plane2D, "GUI2D").AddComponent<GUI2D>();
+			gui.hidable = EngineHost.Child(gui.gameObject, "Hidable");
 		});
+		Assert.True(GUI2D.instance.name == "GUI2D" && GUI2D.instance.transform.parent == null);
+		Assert.Equal(GUI2D.instance.transform, ((Component)Object.FindObjectOfType(typeof(QuickMessageWindow))).transform.parent);
 		EngineHost.MouseButton(0, true);
-		Assert.True(EngineHost.RunUntil(() => GameObject.Find("prt_smoke(Clone)") != null, 10));
+		Assert.True(EngineHost.RunUntil(() => { Program.SteerAtEnemy(); return GameObject.Find("prt_smoke(Clone)") != null; }, 10));
 		Assert.Equal(0, Settings.score);
-		Assert.True(EngineHost.RunUntil(() => Settings.score > 0, 10));
+		Assert.True(EngineHost.RunUntil(() => { Program.SteerAtEnemy(); return Settings.score > 0; }, 10));
 		Assert.Equal(100, Settings.score);
 		Assert.Equal(1, Settings.destroyed[1]);
 		Assert.Single(Object.FindObjectsOfType(typeof(AIPilot)));

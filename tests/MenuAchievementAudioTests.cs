@@ -103,10 +103,20 @@ public class MenuAchievementAudioTests : EngineTest
 	public void J12_GazeButtonTakesThe3DPlayerFromCalibrationToTheMenu()
 	{
 		Transform player = new GameObject("Player").transform;
+		// The head holds the stereo cameras; the player looks at the button ahead of calibration.
+		Transform head = EngineHost.Child(player.gameObject, "Head").transform;
+		GameObject eye = EngineHost.Child(head.gameObject, "CameraL");
+		eye.tag = "MainCamera";
+		eye.AddComponent<Camera>();
+		eye.transform.localPosition = new Vector3(-0.03f, 0, 0);
 		GameObject cal = new GameObject("Cal"), spot = new GameObject("Spot");
 		cal.transform.position = new Vector3(5, 0, 0);
 		spot.transform.position = new Vector3(0, 0, 50);
 		Button button = Add<Button>("Gaze");
+		button.transform.position = new Vector3(5, 0, 10);
+		button.gameObject.AddComponent<BoxCollider>();
+		button.circularProgress = EngineHost.Child(button.gameObject, "Disc").AddComponent<UI_CircularProgressJS>();
+		button.circularProgress.gameObject.AddComponent<MeshRenderer>();
 		button.objectName = "Rig";
 		button.command = "StartMenu";
 		Rig(player, cal, spot);
@@ -114,20 +124,21 @@ public class MenuAchievementAudioTests : EngineTest
 		Assert.False(cal.activeSelf || spot.activeSelf);
 
 		// Looking away loses the fill.
-		button.isHit = true;
 		EngineHost.Run(0.6f);
-		button.isHit = false;
+		Assert.Equal(0.4f, button.circularProgress.renderer.material.GetFloat("_Cutoff"), 1);
+		head.localEulerAngles = new Vector3(0, 30, 0);
 		EngineHost.Frame();
-		button.isHit = true;
+		Assert.Equal(1, button.circularProgress.renderer.material.GetFloat("_Cutoff"));
+		head.localEulerAngles = Vector3.zero;
 		EngineHost.Run(0.9f);
 		Assert.Equal(cal.transform.position, player.position);
 		EngineHost.Run(0.12f);
-		button.isHit = false;
 		// A second request during the fade is ignored.
 		GameObject.Find("Rig").SendMessage("StartCallibration");
 		EngineHost.Run(0.4f);
 		Assert.Equal(spot.transform.position, player.position);
 		Assert.Equal(1, PlayerPrefs.GetInt("Callibrated3D"));
+		Assert.False(button.isHit);
 
 		player.position = Vector3.zero;
 		Rig(player, cal, spot);
@@ -350,7 +361,7 @@ public class MenuAchievementAudioTests : EngineTest
 		Assert.True(ca.shootingAudio.isPlaying);
 		Assert.False(ca.realoadingAudio.isPlaying);
 
-		plane.SetJoystick(new Vector2(0, 1));
+		EngineHost.Axis("Vertical", 1);
 		Settings.pause = true;
 		EngineHost.Frame();
 		Assert.False(ca.shootingAudio.isPlaying || ea.engineAudio.isPlaying || ea.downAudio.isPlaying);
@@ -361,7 +372,8 @@ public class MenuAchievementAudioTests : EngineTest
 		// In Simulator a plane without speed loses its engine.
 		Settings.gameMode = GameMode.Simulator;
 		plane.manualSpeed = 0;
-		Assert.True(EngineHost.RunUntil(() => { plane.SetJoystick(Vector2.zero); return !plane.IsEngineOn(); }, 5));
+		EngineHost.Axis("Vertical", 0);
+		Assert.True(EngineHost.RunUntil(() => !plane.IsEngineOn(), 5));
 		EngineHost.Frame();
 		Assert.True(ea.offAudio.isPlaying);
 		Assert.False(ea.engineAudio.isPlaying);

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -267,16 +268,13 @@ public class MenuFlowTests : EngineTest
 		options.SetSound(0.4f);
 		options.SetSensivity(0.25f);
 		options.ControlsT();
-		Settings.Save();
-		// As after a restart.
-		Settings.clouds = true;
-		Settings.volume = AudioListener.volume = Settings.accSensitivity = 1;
-		Settings.controls = 0;
-		Settings.Load();
-		Assert.Equal(0.4f, AudioListener.volume);
+		// The next run of the program reads the saved file.
+		Restart();
+		typeof(PlayerPrefs).GetField("data", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		MissionSettings mission = new GameObject("Mission").AddComponent<MissionSettings>();
 		mission.clouds = new GameObject("Clouds");
 		EngineHost.Frame();
+		Assert.Equal(0.4f, AudioListener.volume);
 		Assert.False(mission.clouds.activeSelf);
 		Assert.Equal(0.25f, mission.inputSensivity, 4);
 		Assert.Equal(2, Settings.controls);

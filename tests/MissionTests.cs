@@ -21,7 +21,7 @@ public class MissionTests : EngineTest
 		Assert.Equal("Enemy scouts are over the front. Shoot down both planes.", message._text.text);
 
 		EngineHost.MouseButton(0, true);
-		Assert.True(EngineHost.RunUntil(() => GameObject.Find("MissionCompleteScreen(Clone)") != null, 20));
+		Assert.True(EngineHost.RunUntil(() => { Program.SteerAtEnemy(); return GameObject.Find("MissionCompleteScreen(Clone)") != null; }, 20));
 		Assert.Equal(3, PlanesManager.stars);
 		Assert.Equal(2, PlayerPrefs.GetInt("MissionIndex"));
 		Assert.Equal(200, PlayerPrefs.GetInt("MissionScore1"));

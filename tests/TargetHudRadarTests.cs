@@ -45,8 +45,6 @@ public class TargetHudRadarTests : EngineTest
 		Assert.Equal(1, ally.GetParty());
 		Assert.False(ally.GetQuest());
 
-		// AICannonFront and MissionTarget find the manager on "Scripts".
-		pm.name = "Scripts";
 		Settings.mode3D = true;
 		GameObject turret = new GameObject("Turret");
 		turret.transform.position = new Vector3(-200, 0, -500);
@@ -75,6 +73,44 @@ public class TargetHudRadarTests : EngineTest
 		Assert.Equal(enemy[2], frontGun.pTarget);
 		Assert.Equal(5, front.transform.localEulerAngles.y, 1);
 		Assert.True(Vector3.Dot(pointer.forward, (enemy[2].transform.position - pointer.position).normalized) > 0.9999f);
+		Assert.Empty(EngineHost.errors);
+	}
+
+	[Fact]
+	public void J5_PilotsTurnOnTheOtherSideFireAndBreakAwayWhenFiredAt()
+	{
+		// An enemy beside the player and an ally far behind, both with guns; nobody falls.
+		LoadMission(1, pm =>
+		{
+			GameObject fighter = (GameObject)Resources.Load("Enemies/Fighter");
+			fighter.GetComponent<Airplane>().HP = 1000;
+			Missile shell = EngineHost.Prefab("Shell").AddComponent<Missile>();
+			shell.speed = 100;
+			shell.damage = 10;
+			Gun(fighter, fighter.transform).missile = shell.gameObject;
+			pm.squadron = new[]
+			{
+				new squadronClass { destroy = true, prefabName = "Fighter", pos = new Vector3(60, 200, -500) },
+				new squadronClass { party = 1, prefabName = "Fighter", pos = new Vector3(60, 200, -900) },
+			};
+		});
+		Airplane player = GameObject.Find("Player").GetComponent<Airplane>();
+		GameObject enemy = PlanesManager.instance.squadron[0].plane[0], ally = PlanesManager.instance.squadron[1].plane[0];
+		Func<float> facing = () => Vector3.Dot(enemy.transform.forward, (player.transform.position - enemy.transform.position).normalized);
+		Assert.True(EngineHost.RunUntil(() => player.HP < 100, 5));
+		Assert.True(facing() > 0.9f);
+		Assert.Equal(1, ally.GetComponent<Cannon>().party);
+		Assert.Equal(enemy, ally.GetComponent<Cannon>().pTarget);
+
+		// Brought up behind the enemy, the ally fires; the enemy breaks away, and once the ally is
+		// gone it turns back to the player.
+		ally.transform.position = enemy.transform.position - enemy.transform.forward * 40;
+		ally.transform.rotation = enemy.transform.rotation;
+		Assert.True(EngineHost.RunUntil(() => Object.FindObjectsOfType(typeof(Missile)).Any(m => ((Missile)m).party == 1), 1));
+		Assert.True(EngineHost.RunUntil(() => facing() < 0, 2));
+		Object.Destroy(ally);
+		Assert.True(EngineHost.RunUntil(() => facing() > 0.9f, 5));
+		Assert.Equal(2, enemy.GetComponent<Cannon>().party);
 		Assert.Empty(EngineHost.errors);
 	}
 
@@ -224,14 +260,18 @@ public class TargetHudRadarTests : EngineTest
 		Radar();
 		GameObject cam = GameObject.Find("Main Camera");
 		cam.transform.position = new Vector3(100, 200, -600);
+		// The head starts looking 8 degrees up; the viewer's head sensor goes in 2D.
+		cam.transform.eulerAngles = new Vector3(-8, 0, 0);
+		cam.AddComponent<OpenDiveSensor>();
 		Camera2D look = cam.AddComponent<Camera2D>();
 		look.pCamera = cam;
 		look.pCameraR = new GameObject("R");
 		look.pCameraL = new GameObject("L");
 		EngineHost.Frame();
 		Assert.NotNull(cam.GetComponent<RadarArrows>());
+		Assert.Null(cam.GetComponent<OpenDiveSensor>());
 		Assert.False(look.pCameraR.activeSelf);
-		Assert.Equal("enemy@604,324 enemy@604,324", Marks());
+		Assert.Equal("enemy@604,412 enemy@604,412", Marks());
 		Transform hidable = GameObject.Find("GUI").transform.FindChild("Hidable");
 		Assert.Equal(2, hidable.childCount);
 		Assert.True(hidable.GetChild(1).gameObject.activeSelf);
@@ -242,7 +282,8 @@ public class TargetHudRadarTests : EngineTest
 		EngineHost.Mouse(new Vector3(720, 0, 0));
 		EngineHost.Frame();
 		Assert.Equal(50, cam.transform.eulerAngles.y, 1);
-		Assert.Equal("enemy@0,324 enemy@0,324", Marks());
+		Assert.Equal(352, cam.transform.eulerAngles.x, 1);
+		Assert.Equal("enemy@0,395 enemy@0,395", Marks());
 		Assert.False(hidable.GetChild(0).gameObject.activeSelf);
 		EngineHost.SetPlatform(RuntimePlatform.Android);
 		EngineHost.Touches(new Touch { position = new Vector2(1000, 0) });
@@ -251,8 +292,7 @@ public class TargetHudRadarTests : EngineTest
 		EngineHost.Frame();
 		Assert.Equal(50, cam.transform.eulerAngles.y, 1);
 		Assert.Equal(301, cam.transform.eulerAngles.x, 1);
-		// The VR head sensor that takes this message is not part of the project.
-		Assert.Equal(new[] { "SendMessage OpenDiveSensorDestroy has no receiver!" }, EngineHost.errors);
+		Assert.Empty(EngineHost.errors);
 	}
 
 	[Fact]

@@ -14,7 +14,7 @@ public static class Program
 		Application.LoadLevel("missionTemplate");
 		EngineHost.MouseButton(0, true);
 
-		bool ended = EngineHost.RunUntil(() => Screen("MissionCompleteScreen") || Screen("MissionFailedScreen"), 60);
+		bool ended = EngineHost.RunUntil(() => { SteerAtEnemy(); return Screen("MissionCompleteScreen") || Screen("MissionFailedScreen"); }, 60);
 		bool won = Screen("MissionCompleteScreen");
 		Console.WriteLine();
 		Console.WriteLine("Result: " + (!ended ? "no result within a minute" : won ? "mission won" : "mission lost, " + PlanesManager.instance.defeatReason));
@@ -24,6 +24,19 @@ public static class Program
 		for (int i = 0; i < 10; i++)
 			if (PlayerPrefs.GetInt("DestroyedPlane" + i) > 0)
 				Console.WriteLine("Saved: DestroyedPlane" + i + " = " + PlayerPrefs.GetInt("DestroyedPlane" + i));
+	}
+
+	/// <summary>Holds the turn and pull keys toward a computer plane, as a player would.</summary>
+	public static void SteerAtEnemy()
+	{
+		Transform player = GameObject.Find("Player").transform;
+		AIPilot enemy = (AIPilot)UnityEngine.Object.FindObjectOfType(typeof(AIPilot));
+		if (!enemy)
+			return;
+		Vector3 dir = (enemy.transform.position - player.position).normalized;
+		float turn = Vector3.Dot(player.forward, dir) < 0 ? 1 : Vector3.Cross(player.forward, dir).y * 3;
+		EngineHost.Axis("Horizontal", Mathf.Clamp(turn, -1, 1));
+		EngineHost.Axis("Vertical", Mathf.Clamp((player.forward.y - dir.y) * 3, -1, 1));
 	}
 
 	static bool Screen(string name)

@@ -96,7 +96,8 @@ namespace UnityEngine
 
 		static bool ActiveBelow(GameObject go, GameObject root)
 		{
-			for (Transform t = go.transform; t != root.transform; t = t.parent)
+			// An Awake may have moved go out from under root; then its own ancestors decide.
+			for (Transform t = go.transform; t != null && t != root.transform; t = t.parent)
 				if (!t.gameObject.active) return false;
 			return true;
 		}
