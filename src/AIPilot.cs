@@ -63,12 +63,13 @@ public class AIPilot : Targetable
 		evasiveTimeLeft -= Time.fixedDeltaTime;
 		Transform p = airplane.pPlane;
 		// The stick turns left for x above 0 and dives for y above 0; no target means level flight.
-		// The heading turns toward the target, and the nose toward its height, kept within 30 degrees.
+		// The heading turns toward the target, and the nose is pulled toward it in the plane's own
+		// frame, as a pilot pulls toward what is above his head, so a banked turn tightens.
 		Vector2 s = Vector2.zero;
 		if(pTarget)
 		{
 			Vector3 dir = Vector3.Normalize(pTarget.transform.position - p.position);
-			s = new Vector2(-Vector3.Cross(p.forward, dir).y, p.forward.y - Mathf.Clamp(dir.y, -0.5f, 0.5f)) * 3;
+			s = new Vector2(-Vector3.Cross(p.forward, dir).y, -Vector3.Dot(p.up, dir)) * 3;
 			// A target behind is turned to with the stick full over.
 			if(Vector3.Dot(p.forward, dir) < 0)
 				s.x = s.x < 0 ? -1 : 1;

@@ -102,14 +102,18 @@ public class TargetHudRadarTests : EngineTest
 		Assert.Equal(1, ally.GetComponent<Cannon>().party);
 		Assert.Equal(enemy, ally.GetComponent<Cannon>().pTarget);
 
-		// Brought up behind the enemy, the ally fires; the enemy breaks away, and once the ally is
-		// gone it turns back to the player.
+		// Brought up behind the enemy a second later, the ally, its gun now firing once every 5 s,
+		// fires; the enemy breaks away and climbs, and once the ally is gone it turns back, banked,
+		// onto the player behind and below it.
+		EngineHost.Run(1);
 		ally.transform.position = enemy.transform.position - enemy.transform.forward * 40;
 		ally.transform.rotation = enemy.transform.rotation;
+		ally.GetComponent<Cannon>().shootDelay = 5;
 		Assert.True(EngineHost.RunUntil(() => Object.FindObjectsOfType(typeof(Missile)).Any(m => ((Missile)m).party == 1), 1));
 		Assert.True(EngineHost.RunUntil(() => facing() < 0, 2));
 		Object.Destroy(ally);
-		Assert.True(EngineHost.RunUntil(() => facing() > 0.9f, 5));
+		Assert.True(EngineHost.RunUntil(() => facing() < -0.5f && player.transform.position.y < enemy.transform.position.y && Mathf.Abs(enemy.transform.right.y) > 0.7f, 1));
+		Assert.True(EngineHost.RunUntil(() => facing() > 0.87f, 3.5f));
 		Assert.Equal(2, enemy.GetComponent<Cannon>().party);
 		Assert.Empty(EngineHost.errors);
 	}
