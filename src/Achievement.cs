@@ -71,6 +71,7 @@ public class Achievement : System.IComparable
 	}
 	
 	public virtual void Reset() {
+		progress = 0;
 		PlayerPrefs.SetInt(id, 0);
 		PlayerPrefs.Save();
 	}

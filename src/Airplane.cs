@@ -380,7 +380,7 @@ public class Airplane : MonoBehaviour
 			gameObject.SendMessage("FlashRed", 0.5f);
 			timeToReplenishHPLeft = timeToReplenishHP;
 		}
-		if (HP < 1) {
+		if (HP < 1 && !crashed) {
 			if (hitByPlayer) {
 				Settings.score += points;
 				if (Settings.DestroyPlane(type)) {

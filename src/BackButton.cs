@@ -10,7 +10,7 @@ public class BackButton : MonoBehaviour
 	}
 	
 	public virtual void Update() {
-		if (Input.GetKey(KeyCode.Escape)) {
+		if (Input.GetKeyDown(KeyCode.Escape)) {
 			// Time scale is reset first so a paused game isn't left frozen; -1 quits instead of
 			// loading a level.
 			Time.timeScale = 1;

@@ -14,7 +14,7 @@ public class Camera2D : MonoBehaviour
 	/// <summary>
 	/// Drag scale ties rotation to screen height: a drag across the full height turns 50 degrees.
 	/// </summary>
-	float fRotateA, fRotateB, fScale = 50f / Screen.height;
+	float fRotateA, fRotateB, fScale;
 
 	public void Start() 
 	{
@@ -33,6 +33,7 @@ public class Camera2D : MonoBehaviour
 			pCameraR.SetActive(false);
 			pCameraL.SetActive(false);		
 			if(!updateCamera) Destroy(this);
+			fScale = 50f / Screen.height;
 		
 			// Yaw and pitch are kept in floats rather than read back each frame, so pitch can be
 			// clamped without euler wrap-around.

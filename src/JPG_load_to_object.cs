@@ -15,6 +15,8 @@ public class JPG_load_to_object : MonoBehaviour
 
 	private string lastName;
 
+	private bool holdsLoading;
+
 	public JPG_load_to_object()
 	{
 		fileName = string.Empty;
@@ -76,6 +78,7 @@ public class JPG_load_to_object : MonoBehaviour
 		}
 		Debug.Log("Loading: " + fName);
 		loading = true;
+		holdsLoading = true;
 		string str = Path.Combine(Application.streamingAssetsPath, fName);
 		WWW www2 = new WWW(str);
 		www = www2;
@@ -88,7 +91,17 @@ public class JPG_load_to_object : MonoBehaviour
 		yield return null;
 		yield return null;
 		loading = false;
+		holdsLoading = false;
 		Resources.UnloadUnusedAssets();
+	}
+
+	/// <summary>
+	/// A load cut off by a destroy or a scene change frees the flag for the loads waiting on it.
+	/// </summary>
+	public virtual void OnDestroy()
+	{
+		if (holdsLoading)
+			loading = false;
 	}
 
 	public virtual void Main()

@@ -29,8 +29,7 @@ public class PionekMoveToPos : MonoBehaviour
    
    public virtual void Update()
    {
-      // Within 0.01 of the goal the marker snaps there and stops, so it never overshoots back and
-      // forth.
+      // Within 0.01 of the goal the marker snaps there and stops.
       float error = 0.01f;
       float slowRange = 0.5f;
       if (move)
@@ -44,8 +43,9 @@ public class PionekMoveToPos : MonoBehaviour
             return;
          }
          d /= m;
-         // Moves at a fixed 0.5 units per second toward the goal once d is made a unit vector.
-         transform.position = transform.position + d * slowRange * Time.deltaTime;
+         // Moves at a fixed 0.5 units per second toward the goal once d is made a unit vector, and
+         // never past it.
+         transform.position = transform.position + d * Mathf.Min(slowRange * Time.deltaTime, m);
       }
    }
    

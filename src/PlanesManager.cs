@@ -436,12 +436,12 @@ public class PlanesManager : MonoBehaviour
       }
       else
          time += Time.deltaTime;
-      if (missionType == MissionType.Protect && PlanesToProtect() == 0)
+      if (!missionEnded && missionType == MissionType.Protect && PlanesToProtect() == 0)
       {
           defeatReason = DefeatReason.AllyDestroyed;
           StartCoroutine_Auto(AbortMission());
       }
-      if (pPlayerAirplane.HP < 0)
+      if (!missionEnded && pPlayerAirplane.HP < 0)
       {
          defeatReason = DefeatReason.Killed;
          StartCoroutine_Auto(AbortMission());
@@ -452,8 +452,9 @@ public class PlanesManager : MonoBehaviour
       {
          squadron[i].Idle();
       }
-      // No destroy targets left ends the mission as a win in any mission type.
-      if (PlanesToDestroy() > 0)
+      // No destroy targets left ends the mission as a win in any mission type, unless it was
+      // already decided in this frame.
+      if (missionEnded || PlanesToDestroy() > 0)
          return;
       StartCoroutine_Auto(EndMission());
    }

@@ -107,8 +107,8 @@ public class RadarArrows : MonoBehaviour
 		{
 			xCenter = cam.pixelWidth / 2;
 			yCenter = cam.pixelHeight / 2;
-			// The pixel sizes are floats here, so the slope keeps its fraction.
-			screenSlope = cam.pixelHeight / cam.pixelWidth;
+			// The slope is taken in floats, so it keeps its fraction.
+			screenSlope = (float)cam.pixelHeight / cam.pixelWidth;
 			
 			
 			int ix = 0;
@@ -142,9 +142,9 @@ public class RadarArrows : MonoBehaviour
 					float dist = Vector3.SqrMagnitude(LoadPlayer.playerGO.transform.position - go.transform.position);
 					
 					// The nearest-target search runs only after no marker has been drawn for
-					// timeToShowNearest seconds.
+					// timeToShowNearest seconds; the chosen one's distance is taken anew each pass.
 					if(!ally && timeToShowNearestLeft <= 0) {
-						if(nearestPlane == null || dist < minDistance) {
+						if(nearestPlane == null || go == nearestPlane || dist < minDistance) {
 							minDistance = dist;
 							if(nearestPlane != go)
 								refresh = true;

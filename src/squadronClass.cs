@@ -152,7 +152,7 @@ public class squadronClass  //сквадрон самолетов одного �
 			// Targetable.
 			plane[i].BroadcastMessage("SetParty", party);
 			plane[i].SendMessage("SetManager", manager);
-			plane[i].SendMessage("SetSpawnHelpers", SendMessageOptions.DontRequireReceiver);
+			plane[i].SendMessage("SetSpawnHelpers", spawnHelpersWhenDie, SendMessageOptions.DontRequireReceiver);
 			
 			Targetable t = (Targetable)plane[i].GetComponent(typeof(Targetable));
 			t.SetParty(party);

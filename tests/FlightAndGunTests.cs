@@ -129,9 +129,16 @@ public class FlightAndGunTests : EngineTest
 		EngineHost.Run(1);
 		Assert.Equal(50.8f, plane.HP, 1);
 		Assert.Equal(0, smoke.emissionRate);
+		plane.partsPrefab = EngineHost.Prefab("Parts");
+		GameObject wing = EngineHost.Child(plane.partsPrefab, "Wing");
+		wing.AddComponent<Part>();
+		plane.partsPrefab.AddComponent<PartsManager>().part = new[] { wing };
 		plane.transform.position = new Vector3(0, 9, 0);
 		EngineHost.Frame();
 		Assert.True(plane.HP < -9000);
+		// A downed plane that stays low drops its debris once.
+		EngineHost.Run(0.2f);
+		Assert.Single(Object.FindObjectsOfType(typeof(PartsManager)));
 		Assert.StartsWith("GroundExplosion", Object.FindObjectOfType(typeof(AudioSource)).name);
 		Assert.True(plane);
 		Assert.Empty(EngineHost.errors);

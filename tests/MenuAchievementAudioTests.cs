@@ -206,6 +206,10 @@ public class MenuAchievementAudioTests : EngineTest
 		Assert.True(am.Show());
 		Assert.False(am.Show());
 		Assert.Equal(12, new AchievementManager().GetAchievement(id).progress);
+		// After a reset the same session counts from zero again.
+		am.ResetAchievements();
+		Assert.False(am.GetAchievement(id).IsCompleted());
+		Assert.True(am.SetProgress(id, 10));
 	}
 
 	static Transform Entry(string id)

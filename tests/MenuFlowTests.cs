@@ -14,7 +14,7 @@ public class MenuFlowTests : EngineTest
 	[Fact]
 	public void J8_PauseFreezesTheMissionAndContinueResumesIt()
 	{
-		EngineHost.Scene("menu", () => { });
+		EngineHost.Scene("menu", () => new GameObject("Back").AddComponent<BackButton>().levelToLoad = 1);
 		LoadMission();
 		AudioSource engine = Looped("Untagged"), music = Looped("Music");
 		GameObject menu = new GameObject("Menu"), pause = Make("Pause", typeof(NoteMenu));
@@ -51,7 +51,13 @@ public class MenuFlowTests : EngineTest
 		Assert.True(EngineHost.quit);
 		Assert.Equal(1, Time.timeScale);
 		resume.GetComponent<BackButton>().levelToLoad = 0;
+		EngineHost.Key("Escape", false);
 		EngineHost.Frame();
+		EngineHost.Key("Escape", true);
+		EngineHost.Frame();
+		Assert.Equal("menu", Application.loadedLevelName);
+		// The key still held in the menu takes it no further back.
+		EngineHost.Run(0.1f);
 		Assert.Equal("menu", Application.loadedLevelName);
 		Assert.Empty(EngineHost.errors);
 	}

@@ -6,15 +6,27 @@ using Xunit;
 /// </summary>
 public class MissionTests : EngineTest
 {
+	/// <summary>Takes the squadron's spawn-helpers flag, which no game script receives yet.</summary>
+	class HelpersProbe : MonoBehaviour
+	{
+		public bool spawnHelpers;
+		void SetSpawnHelpers(bool on) { spawnHelpers = on; }
+	}
+
 	[Fact]
 	public void J1_MissionIsWonByShootingEveryTargetDown()
 	{
-		LoadMission();
+		LoadMission(1, m =>
+		{
+			m.squadron[0].spawnHelpersWhenDie = true;
+			((GameObject)Resources.Load("Enemies/Fighter")).AddComponent<HelpersProbe>();
+		});
 		squadronClass squadron = PlanesManager.instance.squadron[0];
 		Assert.Equal(SquadronePhase.Spawned, squadron.state);
 		foreach (GameObject plane in squadron.plane)
 		{
 			Assert.Equal("Plane", plane.tag);
+			Assert.True(plane.GetComponent<HelpersProbe>().spawnHelpers);
 			Assert.Equal(2, ((Targetable)plane.GetComponent(typeof(Targetable))).GetParty());
 		}
 		QuickMessageWindow message = (QuickMessageWindow)Object.FindObjectOfType(typeof(QuickMessageWindow));
@@ -55,6 +67,32 @@ public class MissionTests : EngineTest
 		Assert.Null(GameObject.Find("Label0"));
 		Assert.True(Settings.pause);
 		Assert.False(PlayerPrefs.HasKey("MissionScore1"));
+
+		// Killed in the frame in which the last target is counted gone: lost, and not won as well.
+		int frames = 0;
+		LastTargetsShotDown();
+		while (PlanesManager.instance.PlanesToDestroy() > 0)
+		{
+			EngineHost.Frame();
+			frames++;
+		}
+		LastTargetsShotDown();
+		for (int i = 1; i < frames; i++)
+			EngineHost.Frame();
+		((Airplane)GameObject.Find("Player").GetComponent(typeof(Airplane))).HP = -1;
+		EngineHost.Run(5);
+		Assert.Equal(DefeatReason.Killed, PlanesManager.instance.defeatReason);
+		Assert.NotNull(GameObject.Find("MissionFailedScreen(Clone)"));
+		Assert.Null(GameObject.Find("MissionCompleteScreen(Clone)"));
+		Assert.False(PlayerPrefs.HasKey("MissionScore1"));
+	}
+
+	static void LastTargetsShotDown()
+	{
+		Restart();
+		LoadMission();
+		foreach (GameObject plane in PlanesManager.instance.squadron[0].plane)
+			Object.Destroy(plane);
 	}
 
 	[Fact]

@@ -319,6 +319,21 @@ public class TargetHudRadarTests : EngineTest
 		// from the centre.
 		// Of the two far ones only the quest target is marked.
 		Assert.Equal("enemy@1208,324 enemy@604,0 enemy@928,0 enemy@0,626 enemy_target@604,324 enemy@1208,123", Marks());
+
+		// With only far enemies left, after 5 s unmarked the nearest is marked, and the mark goes to
+		// whichever is nearest now.
+		Targetable far = null;
+		foreach (Targetable t in Object.FindObjectsOfType(typeof(Targetable)))
+			if (t.transform.position == at[5])
+				far = t;
+			else
+				Object.Destroy(t.gameObject);
+		new GameObject("T").AddComponent<Targetable>().transform.position = new Vector3(-300, 0, 2100);
+		EngineHost.Run(6);
+		Assert.Equal("enemy@698,324", Marks());
+		far.transform.position = new Vector3(300, 0, 3000);
+		EngineHost.Run(0.1f);
+		Assert.Equal("enemy@515,324", Marks());
 		Assert.Empty(EngineHost.errors);
 	}
 }

@@ -71,11 +71,12 @@ public class WorldAndExtrasTests : EngineTest
 		Assert.Throws<NullReferenceException>(() => LevelConfig.GetObjectives());
 	}
 
+	// A 3x2 PNG image.
+	static readonly byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAMAAAACCAIAAAASFvFNAAAAEElEQVR42mP4z8AAQQxwFgBB0gX7b/EWxwAAAABJRU5ErkJggg==");
+
 	[Fact]
 	public void J16_SplashImagesAndCreditsLeadToTheHangar()
 	{
-		// A 3x2 PNG image.
-		byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAMAAAACCAIAAAASFvFNAAAAEElEQVR42mP4z8AAQQxwFgBB0gX7b/EWxwAAAABJRU5ErkJggg==");
 		Directory.CreateDirectory(Application.streamingAssetsPath);
 		foreach (string f in new[] { "a.png", "b.png" })
 			File.WriteAllBytes(Path.Combine(Application.streamingAssetsPath, f), png);
@@ -150,6 +151,21 @@ public class WorldAndExtrasTests : EngineTest
 		Assert.Equal("hangar", SceneLoader.sceneToLoad);
 		Assert.Equal(1f, logo.text.color.a);
 		Assert.Empty(EngineHost.errors);
+	}
+
+	[Fact]
+	public void J16_ImageLoadCutOffByADestroyLeavesTheQueueFree()
+	{
+		Directory.CreateDirectory(Application.streamingAssetsPath);
+		File.WriteAllBytes(Path.Combine(Application.streamingAssetsPath, "a.png"), png);
+		GameObject cut = Make("Cut", typeof(MeshRenderer), typeof(JPG_load_to_object));
+		cut.GetComponent<JPG_load_to_object>().fileName = "a.png";
+		EngineHost.Frame();
+		Object.Destroy(cut);
+		GameObject next = Make("Next", typeof(MeshRenderer), typeof(JPG_load_to_object));
+		next.GetComponent<JPG_load_to_object>().fileName = "a.png";
+		Assert.True(EngineHost.RunUntil(() => next.renderer.enabled, 1));
+		Assert.Equal(3, next.renderer.material.mainTexture.width);
 	}
 
 	[Theory]
