@@ -16,6 +16,16 @@ public class FlightAndGunTests : EngineTest
 		return plane;
 	}
 
+	// A debris prefab: one wing piece under its parts manager.
+	static GameObject Debris()
+	{
+		GameObject parts = EngineHost.Prefab("Parts");
+		GameObject wing = EngineHost.Child(parts, "Wing");
+		wing.AddComponent<Part>();
+		parts.AddComponent<PartsManager>().part = new[] { wing };
+		return parts;
+	}
+
 	[Fact]
 	public void J3_PlayerFliesByThrottleAndStick()
 	{
@@ -129,10 +139,7 @@ public class FlightAndGunTests : EngineTest
 		EngineHost.Run(1);
 		Assert.Equal(50.8f, plane.HP, 1);
 		Assert.Equal(0, smoke.emissionRate);
-		plane.partsPrefab = EngineHost.Prefab("Parts");
-		GameObject wing = EngineHost.Child(plane.partsPrefab, "Wing");
-		wing.AddComponent<Part>();
-		plane.partsPrefab.AddComponent<PartsManager>().part = new[] { wing };
+		plane.partsPrefab = Debris();
 		plane.transform.position = new Vector3(0, 9, 0);
 		EngineHost.Frame();
 		Assert.True(plane.HP < -9000);
@@ -152,10 +159,7 @@ public class FlightAndGunTests : EngineTest
 			Airplane enemy = ((GameObject)Resources.Load("Enemies/Fighter")).GetComponent<Airplane>();
 			enemy.HP = 150;
 			enemy.expl = EngineHost.Prefab("Explosion");
-			enemy.partsPrefab = EngineHost.Prefab("Parts");
-			GameObject wing = EngineHost.Child(enemy.partsPrefab, "Wing");
-			wing.AddComponent<Part>();
-			enemy.partsPrefab.AddComponent<PartsManager>().part = new[] { wing };
+			enemy.partsPrefab = Debris();
 			// The 2D plane carries its own GUI, which leaves the plane when it wakes.
 			GameObject plane2D = (GameObject)Resources.Load("Player1");
 			EngineHost.Register("Player1_2D", plane2D);
