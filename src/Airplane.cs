@@ -111,7 +111,7 @@ public class Airplane : MonoBehaviour
 		if (playerCraft) {
 			StartCoroutine(CalculateAchievement());
 			party = 1;
-		} else party = ((Targetable)(AIPilot)GetComponent(typeof(AIPilot))).GetParty();
+		} else party = ((AIPilot)GetComponent(typeof(AIPilot))).GetParty();
 	}
 	
 	public virtual Vector3 GetCurrentSpeedV() {
@@ -169,7 +169,7 @@ public class Airplane : MonoBehaviour
 		PlanesManager planeManager = (PlanesManager)FindObjectOfType(typeof(PlanesManager));
 		AIPilot ai = (AIPilot)this.gameObject.GetComponent(typeof(AIPilot));
 		if (ai != null)
-			if (((Targetable)(AIPilot)this.gameObject.GetComponent(typeof(AIPilot))).GetParty() == 1) {
+			if (((AIPilot)this.gameObject.GetComponent(typeof(AIPilot))).GetParty() == 1) {
 				GlobalAudio.instance.Play(SOUND_ID.ALERT_2);
 				planeManager.DisplayScreen(ScreenType.AllyDown); 
 			} else {

@@ -14,7 +14,7 @@ public class CameraFlyScript : MonoBehaviour
 	public virtual void Update()
 	{
 		// Moves along its own forward axis at Speed units per second, whatever the frame rate.
-		this.transform.Translate(Vector3.forward * Time.deltaTime * (float)Speed);
+		this.transform.Translate(Vector3.forward * Time.deltaTime * Speed);
 	}
 
 	public virtual void Main()

@@ -73,23 +73,23 @@ public class Cannon : MonoBehaviour
 		Missile miss = (Missile)go.GetComponent(typeof(Missile));
 		miss.party = party;
 
-		if((bool)airplane)
+		if(airplane)
 		{
 			Vector3 v = airplane.GetCurrentSpeedV();
 			miss.AddSpeed(v);
 		}
-		if((bool)pTarget)
+		if(pTarget)
 		{
 			go.SendMessage("SetTarget", pTarget);
 			miss.SetTarget(pTarget);
 		}
 
-		if((bool)pFire1)
+		if(pFire1)
 		{
 			GameObject go2 = (GameObject)Instantiate(firePrefab, pFire1.position, pFire1.rotation);
 			go2.transform.parent = transform;
 		}
-		if((bool)pFire2)
+		if(pFire2)
 		{
 			GameObject go2 = (GameObject)Instantiate(firePrefab, pFire2.position, pFire2.rotation);
 			go2.transform.parent = transform;

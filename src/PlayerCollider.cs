@@ -18,7 +18,7 @@ public class PlayerCollider : MonoBehaviour
 		{
 			Debug.Log(("Plane collision at " + transform.position));
 			// The damage of 1000 is applied once per trigger entry.
-			airplane.Hit((float)1000);
+			airplane.Hit(1000);
 		}
 	}
 	

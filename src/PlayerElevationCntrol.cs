@@ -12,7 +12,7 @@ public class PlayerElevationCntrol : MonoBehaviour
 	// Use this for initialization
 	public virtual void  Start()
 	{
-		pPlayer = (GameObject) GameObject.Find("Player");
+		pPlayer = GameObject.Find("Player");
 		pAirplane = (Airplane) pPlayer.GetComponent(typeof(Airplane));
 		// The limits are copied to the Player's airplane once.
 		pAirplane.minHeight = min;

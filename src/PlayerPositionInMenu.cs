@@ -37,7 +37,7 @@ public class PlayerPositionInMenu : MonoBehaviour
 		((FadeInOut)this.gameObject.GetComponent(typeof(FadeInOut))).FadeIn(time);
 		blocked = false;
 		// Reaching the menu records that calibration is done, so later starts skip it.
-		PlayerPrefs.SetInt("Callibrated3D", (int) 1);
+		PlayerPrefs.SetInt("Callibrated3D", 1);
 	}
 	
 	public virtual IEnumerator StartCallibration()

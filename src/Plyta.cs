@@ -12,7 +12,7 @@ public class Plyta : MonoBehaviour
 		{
 			// The spin rate ranges from 90 to 390 degrees per second depending on how far forward
 			// tilts toward up.
-			float mult = (float)150 * ((float)1.6 + Vector3.Dot(transform.forward, Vector3.up));
+			float mult = 150 * (1.6f + Vector3.Dot(transform.forward, Vector3.up));
 			Vector3 angles = transform.localEulerAngles; angles.y = transform.localEulerAngles.y + mult * Time.deltaTime; transform.localEulerAngles = angles;
 		}
 	}

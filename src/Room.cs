@@ -36,7 +36,7 @@ public class Room : MonoBehaviour
 				{
 					Debug.Log("monster added");
 					// Monsters are raised by 0.3 above the spawn point.
-					GameObject go2 = (GameObject) GameObject.Instantiate(Monsters[UnityEngine.Random.Range(0, Monsters.Length)], tags[ix].transform.position + new Vector3(0, (float)0.3, 0), tags[ix].transform.rotation);
+					GameObject go2 = (GameObject) GameObject.Instantiate(Monsters[UnityEngine.Random.Range(0, Monsters.Length)], tags[ix].transform.position + new Vector3(0, 0.3f, 0), tags[ix].transform.rotation);
 					go2.transform.parent = transform;
 				}
 			}
