@@ -3,7 +3,6 @@ using System.Collections;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using UnityEngine;
-using Array = System.Array;
 
 #pragma warning disable 1591, 0114, 0108, 0162, 0219, 0618
 [Serializable]
@@ -28,7 +27,7 @@ public class DirtManager : MonoBehaviour
         while (true)
         {
             // The dirt is kept 3 units ahead with a small random offset, moved every 0.3 seconds.
-            dirt.transform.position = transform.position + transform.forward * (float)3 + new Vector3(UnityEngine.Random.Range(-0.3f, 0.3f), UnityEngine.Random.Range(0.9f, 1.2f), (float)0);
+            dirt.transform.position = transform.position + transform.forward * 3 + new Vector3(UnityEngine.Random.Range(-0.3f, 0.3f), UnityEngine.Random.Range(0.9f, 1.2f), 0);
             yield return new WaitForSeconds(0.3f);
         }
     }
@@ -113,20 +112,20 @@ public class FPS : MonoBehaviour
         // mean per-frame FPS over the interval, not the frame count divided by the time.
         accum += Time.timeScale / Time.deltaTime;
         ++frames;
-        if (timeleft <= (float)0)
+        if (timeleft <= 0)
         {
             // The text stays null until the first interval has passed.
             text = 
-                RuntimeServices.op_Addition(string.Empty, (accum / (float)frames).ToString("f2"));
+                RuntimeServices.op_Addition(string.Empty, (accum / frames).ToString("f2"));
             timeleft = updateInterval;
-            accum = (float)0;
+            accum = 0;
             frames = 0;
         }
     }
 
     public virtual void OnGUI()
     {
-        Rect r = new Rect((float)10, (float)10, (float)100, (float)30);
+        Rect r = new Rect(10, 10, 100, 30);
         GUI.Label(r, text);
     }
 
@@ -193,14 +192,14 @@ public class FadeInOut : MonoBehaviour
                 // Fade in runs from opaque black to clear, fade out the other way, across duration
                 // seconds.
                 if (fadeIn)
-                    color.a = Mathf.Lerp(1f, (float)0, (Time.time - StartTime) / duration);
+                    color.a = Mathf.Lerp(1f, 0, (Time.time - StartTime) / duration);
                 else
-                    color.a = Mathf.Lerp((float)0, 1f, (Time.time - StartTime) / duration);
+                    color.a = Mathf.Lerp(0, 1f, (Time.time - StartTime) / duration);
                 // A 1x1 texture is rewritten and uploaded every OnGUI call, then stretched over
                 // the whole screen.
                 this.theTexture.SetPixel(0, 0, color);
                 this.theTexture.Apply();
-                GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), theTexture);
+                GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), theTexture);
             }
         }
     }
@@ -323,10 +322,10 @@ public class FlashScreen : MonoBehaviour
                 isActive = false;
             // The flash starts at 0.6 alpha and fades to 0. It is drawn one more time on the call
             // where it expires.
-            color.a = Mathf.Lerp(0.6f, (float)0, (Time.time - StartTime) / duration);
+            color.a = Mathf.Lerp(0.6f, 0, (Time.time - StartTime) / duration);
             this.theTexture.SetPixel(0, 0, color);
             this.theTexture.Apply();
-            GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), theTexture);
+            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), theTexture);
         }
     }
 
@@ -355,29 +354,16 @@ public class FlightCamera2D : MonoBehaviour
         // Camera roll and yaw both follow the plane's bank, and pitch follows its climb, each
         // capped at 15 degrees when the dot is ±1.
         float z = Vector3.Dot(Vector3.up, plane.right);
-        float x1 = -15 * z;
-        Vector3 v1 = transform.localEulerAngles;
-        float x2;
-        Vector3 v2;
-        float x3;
-        Vector3 v3;
-        float x4;
-        v1.z = x4 = x1;
-        Vector3 v4;
-        transform.localEulerAngles = v4 = v1;
-        x2 = -15 * z;
-        v2 = transform.localEulerAngles;
-        float z1;
-        v2.y = z1 = x2;
-        Vector3 v5;
-        transform.localEulerAngles = v5 = v2;
+        Vector3 angles = transform.localEulerAngles;
+        angles.z = -15 * z;
+        transform.localEulerAngles = angles;
+        angles = transform.localEulerAngles;
+        angles.y = -15 * z;
+        transform.localEulerAngles = angles;
         z = Vector3.Dot(Vector3.up, plane.forward);
-        x3 = -15 * z;
-        v3 = transform.localEulerAngles;
-        float x5;
-        v3.x = x5 = x3;
-        Vector3 v6;
-        transform.localEulerAngles = v6 = v3;
+        angles = transform.localEulerAngles;
+        angles.x = -15 * z;
+        transform.localEulerAngles = angles;
     }
 
     public virtual void Main()
@@ -420,28 +406,21 @@ public class FlyPlayer : MonoBehaviour
     public virtual void LateUpdate()
     {
         float angle;
-        angle = default(float);
         float z;
         // The plane is held at a minimum height of 10.
         if (transform.position.y < 10f)
         {
-            z = 10f;
-            Vector3 v1 = transform.position;
-            float x1;
-            v1.y = x1 = z;
-            Vector3 v2;
-            transform.position = v2 = v1;
+            Vector3 position = transform.position;
+            position.y = 10f;
+            transform.position = position;
         }
         // Speed depends only on pitch: level flight gives 1, straight up 0.1, straight down 1.9.
         speed = (1f - Vector3.Dot(Vector3.up, pPlane.forward) * 0.9f);
         audioS.pitch = 0.7f + speed * 0.7f;
         // The speed needle turns -50 degrees per unit of speed.
-        float z1 = -speed * 50f;
-        Vector3 v3 = pSpeedMeter.localEulerAngles;
-        float x2;
-        v3.z = x2 = z1;
-        Vector3 v4;
-        pSpeedMeter.localEulerAngles = v4 = v3;
+        Vector3 needle = pSpeedMeter.localEulerAngles;
+        needle.z = -speed * 50f;
+        pSpeedMeter.localEulerAngles = needle;
         transform.position = transform.position + pPlane.forward * speed * constSpeed * Time.deltaTime;
         angle = Vector3.Dot(pHead.forward, pPlane.forward);
         // Hysteresis: steering turns on when head and plane face within about 25 degrees (dot
@@ -464,12 +443,9 @@ public class FlyPlayer : MonoBehaviour
         angle = Vector3.Dot(pPlane.right, Vector3.up);
         pPlane.Rotate(0f, (-angle * z), 0f, Space.World);
         // pDirectionHorizontal follows only the heading of the plane.
-        float y = pPlane.eulerAngles.y;
-        Vector3 v5 = pDirectionHorizontal.eulerAngles;
-        float x3;
-        v5.y = x3 = y;
-        Vector3 v6;
-        pDirectionHorizontal.eulerAngles = v6 = v5;
+        Vector3 heading = pDirectionHorizontal.eulerAngles;
+        heading.y = pPlane.eulerAngles.y;
+        pDirectionHorizontal.eulerAngles = heading;
     }
 
     public virtual void Main()
@@ -555,7 +531,7 @@ public class HUD : MonoBehaviour
     {
         // The HUD is attached to the main camera at a fixed offset in front of it.
         transform.parent = Camera.main.transform;
-        transform.localPosition = new Vector3((float)0, 1.8f, (float)4);
+        transform.localPosition = new Vector3(0, 1.8f, 4);
         text = (TextMesh)GetComponent(typeof(TextMesh));
         text.text = "hud_on";
         StartCoroutine(Idle());
@@ -687,7 +663,7 @@ public class LOD : MonoBehaviour
 
     public virtual void Start()
     {
-        if (((Array)gk).Length < 2)
+        if (gk.Length < 2)
             UnityEngine.Object.Destroy(this);
         else
         {
@@ -708,8 +684,7 @@ public class LOD : MonoBehaviour
         // The random wait of 0.8 to 0.9 seconds spreads the checks of many LOD objects over
         // different frames.
         float wait = UnityEngine.Random.Range(0.8f, 0.9f);
-        bool _WHILE = true;
-        while (_WHILE)
+        while (true)
         {
             if (pCamera)
             {
@@ -751,7 +726,7 @@ public class LODGround : MonoBehaviour
 
     public virtual void Start()
     {
-        if (((Array)this.LOD).Length < 2)
+        if (this.LOD.Length < 2)
             UnityEngine.Object.Destroy(this);
         else
         {
@@ -761,15 +736,14 @@ public class LODGround : MonoBehaviour
             StartCoroutine(UpdateLOD());
             pCamera = GameObject.Find("Player").transform;
             // Each ground piece gets a random yaw so repeated tiles do not line up.
-            transform.Rotate(Vector3.up, UnityEngine.Random.Range((float)0, 360f));
+            transform.Rotate(Vector3.up, UnityEngine.Random.Range(0f, 360f));
         }
     }
 
     public IEnumerator UpdateLOD()
     {
         float wait = UnityEngine.Random.Range(0.8f, 0.9f);
-        bool _WHILE = true;
-        while (_WHILE)
+        while (true)
         {
             if (pCamera)
             {
@@ -812,12 +786,9 @@ public class LampaRuchoma : MonoBehaviour
 
     public virtual void Update()
     {
-        float x = 11 * Mathf.Sin(Time.time);
-        Vector3 v1 = transform.eulerAngles;
-        float x1;
-        v1.x = x1 = x;
-        Vector3 v2;
-        transform.eulerAngles = v2 = v1;
+        Vector3 angles = transform.eulerAngles;
+        angles.x = 11 * Mathf.Sin(Time.time);
+        transform.eulerAngles = angles;
     }
 
     public virtual void Main()
@@ -985,7 +956,7 @@ public class LoadPlayer : MonoBehaviour
                 planeName = RuntimeServices.op_Addition(planeName, "_2D");
             Debug.Log(RuntimeServices.op_Addition("Player: ", planeName));
             player = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(planeName), 
-                new Vector3((float)0, (float)200, (float)(-500)), 
+                new Vector3(0, 200, -500), 
                 Quaternion.identity);
             player.name = "Player";
             // A PlayerStart object overrides the default spawn at (0, 200, -500).
@@ -1106,8 +1077,8 @@ public class MaterialOffset : MonoBehaviour
 
     public MaterialOffset()
     {
-        tile = new Vector3((float)2, (float)2, (float)0);
-        aTile = new Vector3((float)2, (float)2, (float)0);
+        tile = new Vector3(2, 2, 0);
+        aTile = new Vector3(2, 2, 0);
     }
 
     public virtual void Start()
@@ -1253,7 +1224,7 @@ public class Missile : MonoBehaviour
         }
         transform.position = transform.position + vSpeed * Time.deltaTime;
         liveTime -= Time.deltaTime;
-        if (liveTime <= (float)0)
+        if (liveTime <= 0)
             UnityEngine.Object.Destroy(gameObject);
     }
 
@@ -1265,7 +1236,7 @@ public class Missile : MonoBehaviour
     public static float HitByMode(float dmg, int party1, int party2)
     {
         return Settings.gameMode != GameMode.Simulator ? 
-            party1 == party2 ? (float)0 : dmg : dmg * 2f;
+            party1 == party2 ? 0 : dmg : dmg * simulatorDmgMultiplier;
     }
 
     public virtual void Main()
