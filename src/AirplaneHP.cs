@@ -19,10 +19,8 @@ public class AirplaneHP : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float single;
-		single = plane.GetHPPercent();
 		// Blends from color1 at 0 to color2 at 1. Lerp clamps fractions outside that range.
-		color = Color.Lerp(color1, color2, single);
+		color = Color.Lerp(color1, color2, plane.GetHPPercent());
 		this.renderer.material.color = color;
 	}
 

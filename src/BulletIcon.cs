@@ -19,10 +19,8 @@ public class BulletIcon : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float single;
 		// Same blend as the HP display, driven by the cannon's ammo fraction.
-		single = plane.GetAmmoPercent();
-		color = Color.Lerp(color1, color2, single);
+		color = Color.Lerp(color1, color2, plane.GetAmmoPercent());
 		this.renderer.material.color = color;
 	}
 

@@ -19,9 +19,7 @@ public class ColorByAmmo : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float single;
-		single = plane.GetAmmoPercent();
-		color = Color.Lerp(color1, color2, single);
+		color = Color.Lerp(color1, color2, plane.GetAmmoPercent());
 		// SetColor is the override point, so subclasses can apply the colour to something other
 		// than the material.
 		SetColor();

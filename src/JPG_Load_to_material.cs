@@ -60,10 +60,9 @@ public class JPG_Load_to_material : MonoBehaviour
 		// LoadImageIntoTexture replaces the 32x32 size with the image's own.
 		Texture2D texture2D = new Texture2D(32, 32, TextureFormat.ARGB32, mipmaps);
 		www.LoadImageIntoTexture(texture2D);
-		Material[] materials = material;
-		for (int i = 0; i < materials.Length; i++)
+		for (int i = 0; i < material.Length; i++)
 		{
-			materials[i].mainTexture = texture2D;
+			material[i].mainTexture = texture2D;
 		}
 		Debug.Log("Loaded: " + fName + "   " + Time.time);
 		yield return null;

@@ -59,7 +59,6 @@ public class JPG_load_to_object : MonoBehaviour
 
 	public virtual IEnumerator JPG_Load(string fName)
 	{
-		WWW www;
 		if (fName == lastName)
 		{
 			this.gameObject.renderer.enabled = true;
@@ -80,8 +79,7 @@ public class JPG_load_to_object : MonoBehaviour
 		loading = true;
 		holdsLoading = true;
 		string str = Path.Combine(Application.streamingAssetsPath, fName);
-		WWW www2 = new WWW(str);
-		www = www2;
+		WWW www = new WWW(str);
 		yield return www;
 		this.gameObject.renderer.enabled = true;
 		this.gameObject.renderer.material.mainTexture = www.texture;

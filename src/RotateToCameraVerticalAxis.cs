@@ -12,9 +12,8 @@ public class RotateToCameraVerticalAxis : MonoBehaviour
 	public virtual void  Update()
 	{
 		transform.LookAt(Camera.main.transform.position);
-		float x = (float)0;
 		// Zeroing the local pitch leaves only turning around the vertical axis toward the camera.
-		Vector3 angles = transform.localEulerAngles; angles.x = x; transform.localEulerAngles = angles;
+		Vector3 angles = transform.localEulerAngles; angles.x = 0; transform.localEulerAngles = angles;
 	}
 	
 	public virtual void  Main()

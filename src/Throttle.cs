@@ -50,16 +50,13 @@ public class Throttle : MonoBehaviour
 		Vector3 target = guiCamera.ScreenToWorldPoint(new Vector3(pos.x, pos.y, 0.9f));
 		pointer.transform.position = target;
 		// Keeps the pointer on the track's vertical axis.
-		float single = 0f;
 		Vector3 localPosition = pointer.transform.localPosition;
-		localPosition.x = single;
+		localPosition.x = 0f;
 		pointer.transform.localPosition = localPosition;
-		float single2;
 		// Local y is limited to the track, -0.5 to 0.5.
-		single2 = Mathf.Clamp(pointer.transform.localPosition.y, -0.5f, 0.5f);
-		Vector3 vector3 = pointer.transform.localPosition;
-		vector3.y = single2;
-		pointer.transform.localPosition = vector3;
+		localPosition = pointer.transform.localPosition;
+		localPosition.y = Mathf.Clamp(localPosition.y, -0.5f, 0.5f);
+		pointer.transform.localPosition = localPosition;
 		// E.g. y 0 gives 0.65 outside Simulator (range 0.3 to 1) and 0.5 in Simulator (range 0 to
 		// 1).
 		airplane.manualSpeed = Mathf.Lerp((Settings.gameMode != GameMode.Simulator) ? 0.3f : 0f, 1f, pointer.transform.localPosition.y + 0.5f);

@@ -26,12 +26,11 @@ public class VolumetriccloudScript : MonoBehaviour
 	{
 		CloudAlt = this.transform.position.y - 30f;
 		Particle[] particles = this.particleEmitter.particles;
-		int i;
-		for (i = 0; i < particles.Length; i++)
+		for (int i = 0; i < particles.Length; i++)
 		{
 			// Colour fraction is height above a base 30 units below this object, over CloudHeight,
 			// minus offset; e.g. 45 above, CloudHeight 60: 0.75 - 0.2 = 0.55.
-			particleHeight = (particles[i].position.y - CloudAlt) / (float)CloudHeight - offset;
+			particleHeight = (particles[i].position.y - CloudAlt) / CloudHeight - offset;
 			particles[i].color = Color.Lerp(CloudColor, CloudHighlight, particleHeight);
 		}
 		this.particleEmitter.particles = particles;
