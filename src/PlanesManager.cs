@@ -78,7 +78,7 @@ public class PlanesManager : MonoBehaviour
       if (mi == null)
          gameObject.AddComponent(typeof(MissionInterface));
       CloudManager cm = (CloudManager)GetComponent(typeof(CloudManager));
-      object cloudObject = null;
+      GameObject cloudObject = null;
       if (cm)
          cloudObject = cm.cloud;
       // The cloud reference is moved onto MissionSettings and the CloudManager removed.
@@ -86,8 +86,8 @@ public class PlanesManager : MonoBehaviour
       MissionSettings ms = (MissionSettings)GetComponent(typeof(MissionSettings));
       if (ms == null)
          ms = (MissionSettings)gameObject.AddComponent(typeof(MissionSettings));
-      if (cloudObject as GameObject)
-         ms.clouds = (GameObject)cloudObject;
+      if (cloudObject)
+         ms.clouds = cloudObject;
       ((RenderSettingsChanger)UnityEngine.Object.FindObjectOfType(typeof(RenderSettingsChanger))).Set(environment);
    }
    
@@ -123,19 +123,12 @@ public class PlanesManager : MonoBehaviour
    }
    
    /// <summary>
-   /// The loop always runs once; x spreads over +-spread, height is 200+-20, depth grows 30 per
-   /// index, e.g. i = 2, spread 50 gives z = 160.
+   /// x spreads over +-spread, height is 200+-20, depth grows 30 per index, e.g. i = 2, spread 50
+   /// gives z = 160.
    /// </summary>
    public virtual Vector3 FindFreePos(float spread, int i)
    {
-      Vector3 t;
-      while (true)
-      {
-         Vector3 ret = new Vector3(UnityEngine.Random.Range(-spread,spread),200 + UnityEngine.Random.Range(-20f,20f),i * 30 + spread * 2);
-         t = ret;
-         break;
-      }
-      return t;
+      return new Vector3(UnityEngine.Random.Range(-spread,spread),200 + UnityEngine.Random.Range(-20f,20f),i * 30 + spread * 2);
    }
    
    public virtual void Spawn()
@@ -156,7 +149,7 @@ public class PlanesManager : MonoBehaviour
       if (!pGuiTimer)
          return;
       // timer 125 shows as "2:05".
-      int min = (int)(timer / 60);
+      int min = timer / 60;
       int sec = timer % 60;
       if (sec < 10)
          pGuiTimer.text = string.Empty + min + ":0" + sec;
@@ -275,13 +268,11 @@ public class PlanesManager : MonoBehaviour
       float d = sqrDist;
       GameObject ret = null;
       float f;
-      GameObject g;
       if (playerPlane && (partyFlag & 1) != 0)
       {
          if (UnityEngine.Random.Range(0,100) < 30)
          {
-            g = playerPlane;
-            return g;
+            return playerPlane;
          }
          f = Vector3.SqrMagnitude(pos - playerPlane.transform.position);
          if (!(f >= d))
@@ -317,8 +308,7 @@ public class PlanesManager : MonoBehaviour
       Targetable t = (Targetable)ret.GetComponent(typeof(Targetable));
       if (t)
          ret = t.GetRandomTargetable();
-      g = ret;
-      return g;
+      return ret;
    }
    
    /// <summary>
@@ -351,8 +341,7 @@ public class PlanesManager : MonoBehaviour
       Targetable t = (Targetable)ret.GetComponent(typeof(Targetable));
       if (t)
          ret = t.GetRandomTargetable();
-      GameObject g = ret;
-      return g;
+      return ret;
    }
    
    /// <summary>
@@ -462,8 +451,8 @@ public class PlanesManager : MonoBehaviour
    public virtual void CalculateStars()
    {
       // Missions with index 3 and 19 rate by their own objects instead of star times.
-      int isLevel = PlayerPrefs.GetInt("MissionIndex",0);
-      if (isLevel == 3)
+      int missionIndex = PlayerPrefs.GetInt("MissionIndex",0);
+      if (missionIndex == 3)
       {
          float p = MissionBomber.instance.GetHPPercent();
          if (p >= 0.8f)
@@ -475,7 +464,7 @@ public class PlanesManager : MonoBehaviour
          else 
             stars = 0;
       }
-      else if (isLevel == 19)
+      else if (missionIndex == 19)
       {
          int s = MissionZeppelin.instance.GetPartsLeft();
          // Zeppelin rating: 4 parts left gives 3 stars, 1 or none gives 0.
@@ -483,9 +472,8 @@ public class PlanesManager : MonoBehaviour
       }
       else
       {
-         MissionType def = missionType;
          int i;
-         if (def == MissionType.Destroy || def == MissionType.Protect)
+         if (missionType == MissionType.Destroy || missionType == MissionType.Protect)
          {
             stars = 0;
             // Counting-up missions earn a star for each limit not exceeded, e.g. time 70 with
@@ -496,7 +484,7 @@ public class PlanesManager : MonoBehaviour
                   stars++;
             }
          }
-         else if (def == MissionType.Eliminate)
+         else if (missionType == MissionType.Eliminate)
          {
             stars = 0;
             // Eliminate earns a star for each limit the remaining time reaches.
@@ -565,8 +553,7 @@ public class PlanesManager : MonoBehaviour
       if (quickMessage != null)
          UnityEngine.Object.Destroy(quickMessage);
       QuickMessageWindow s = null;
-      ScreenType t1 = type;
-      switch (t1)
+      switch (type)
       {
       case ScreenType.MissionComplete:
          GlobalAudio.instance.Play(SOUND_ID.MISSION_COMPLETE);
@@ -649,11 +636,9 @@ public class PlanesManager : MonoBehaviour
       if (!on)
       {
          loopedAudio = (AudioSource[])UnityEngine.Object.FindObjectsOfType(typeof(AudioSource));
-         int i = 0;
-         AudioSource[] t1 = loopedAudio;
-         for (int t2 = t1.Length; i < t2; i++)
+         for (int i = 0; i < loopedAudio.Length; i++)
          {
-            a = t1[i];
+            a = loopedAudio[i];
             if (!a.loop)
             {
                continue;
@@ -667,11 +652,9 @@ public class PlanesManager : MonoBehaviour
       }
       else
       {
-         int j = 0;
-         AudioSource[] t3 = loopedAudio;
-         for (int t4 = t3.Length; j < t4; j++)
+         for (int j = 0; j < loopedAudio.Length; j++)
          {
-            b = t3[j];
+            b = loopedAudio[j];
             if (!b.loop)
             {
                continue;

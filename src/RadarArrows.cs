@@ -32,13 +32,13 @@ public class RadarArrows : MonoBehaviour
 	private float cosA;
 	private float sinA;
 	private Targetable[] objects;
-	private float maxDistanceSqr = (float)4000000;
-	private readonly float missileSpeed = (float)500;
+	private float maxDistanceSqr = 4000000;
+	private readonly float missileSpeed = 500;
 	private readonly float timeToShowNearest = 5.0f;
 	private float timeToShowNearestLeft;
 	private Array predictionObjects;
 	private Targetable nearestPlane;
-	private float minDistance = ((float)System.Single.PositiveInfinity);
+	private float minDistance = float.PositiveInfinity;
 
 	public virtual void  Start()
 	{
@@ -72,8 +72,8 @@ public class RadarArrows : MonoBehaviour
 		sinA = Mathf.Sin(a);
 		// This overrides the field default, limiting off-quest markers to 1000 units (squared
 		// distance).
-		maxDistanceSqr = (float)1000000;
-		if ((Camera)this.gameObject.GetComponent(typeof(Camera)))
+		maxDistanceSqr = 1000000;
+		if (this.gameObject.GetComponent(typeof(Camera)))
 			cam = (Camera) this.gameObject.GetComponent(typeof(Camera));
 		else
 		{
@@ -172,8 +172,8 @@ public class RadarArrows : MonoBehaviour
 					// box on both axes.
 					if (targetLocal.z > 0 || 
 						(targetLocal.z < 0 && 
-							(targetLocal.x > (float)0.5 + blindSpot/2 || targetLocal.x < (float)0.5 - blindSpot/2)
-							&& (targetLocal.y < (float)0.5 - blindSpot/2 || targetLocal.y > (float)0.5 + blindSpot/2)))
+							(targetLocal.x > 0.5f + blindSpot/2 || targetLocal.x < 0.5f - blindSpot/2)
+							&& (targetLocal.y < 0.5f - blindSpot/2 || targetLocal.y > 0.5f + blindSpot/2)))
 					{
 						Texture mark = null;
 						if (ally)
@@ -212,8 +212,8 @@ public class RadarArrows : MonoBehaviour
 									playNearest = true;
 								}
 								if(Settings.gameMode == GameMode.Arcade && !ally) {
-									Airplane rocket = (Airplane) go.GetComponent(typeof(Airplane));
-									if(rocket) {
+									Airplane targetPlane = (Airplane) go.GetComponent(typeof(Airplane));
+									if(targetPlane) {
 										GameObject go2 = null;
 										// Prediction objects are pooled: a new one is created only
 										// when ix reaches the pool size.
@@ -235,7 +235,7 @@ public class RadarArrows : MonoBehaviour
 										
 										// The lead point is the target position moved by the
 										// relative velocity over that time.
-										Vector3 target2 = go.transform.position + ((rocket.actualSpeed - myPlane.actualSpeed)*timeToReach);
+										Vector3 target2 = go.transform.position + ((targetPlane.actualSpeed - myPlane.actualSpeed)*timeToReach);
 										Vector3 crossTn=cam.WorldToScreenPoint(target2);
 										// Screen coordinates are carried to the GUI camera and
 										// pushed 20 units in front of it.
@@ -282,8 +282,8 @@ public class RadarArrows : MonoBehaviour
 		float px = x2 - cam.pixelWidth / 2;
 		float py = y2 - cam.pixelHeight / 2;
 		float a = py / px;
-		Vector2 newVector = new Vector2((float)0, (float)0);
-		float offset = default(float);
+		Vector2 newVector = new Vector2(0, 0);
+		float offset;
 		// A slope steeper than the screen diagonal means the line exits through the top or bottom
 		// edge; otherwise it exits through the left or right.
 		if (a > screenSlope || a < -screenSlope)
