@@ -14,8 +14,7 @@ public class AttackIcon : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag;
-		flag = false;
+		bool visible = false;
 		if (!Settings.pause)
 		{
 			Touch[] touches = Input.touches;
@@ -25,7 +24,7 @@ public class AttackIcon : MonoBehaviour
 				// that touch begins.
 				if (touches[i].position.x > Screen.width / 2)
 				{
-					flag = true;
+					visible = true;
 					if (touches[i].phase == TouchPhase.Began)
 					{
 						this.transform.position = guiCamera.ScreenToWorldPoint(touches[i].position) + this.transform.forward;
@@ -36,10 +35,10 @@ public class AttackIcon : MonoBehaviour
 			// On desktop, a held left mouse button also shows the icon, but does not move it.
 			if (Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.IPhonePlayer)
 			{
-				flag = flag || Input.GetMouseButton(0);
+				visible = visible || Input.GetMouseButton(0);
 			}
 		}
-		this.renderer.enabled = flag;
+		this.renderer.enabled = visible;
 	}
 
 	public virtual void Main()

@@ -123,19 +123,19 @@ public class MissionManager : MonoBehaviour
 	
 	public void CalculateStars()
 	{
-		int v1 = 0;
-		int v2 = 0;
+		int arcadeStars = 0;
+		int simulatorStars = 0;
 		// Sums stars over exactly 20 missions in both modes, independent of missionCount.
 		for(int i=0; i<20; i++)
 		{
-			v1 += ProgressManager.GetStars(i, GameMode.Arcade);
-			v2 += ProgressManager.GetStars(i, GameMode.Simulator);
+			arcadeStars += ProgressManager.GetStars(i, GameMode.Arcade);
+			simulatorStars += ProgressManager.GetStars(i, GameMode.Simulator);
 		}
 		
-		AchievementManager.Instance().SetProgress("ach_id05_arcade15stars", v1);
-		AchievementManager.Instance().SetProgress("ach_id06_acradeallstars", v1);
-		AchievementManager.Instance().SetProgress("ach_id07_simulation15stars", v2);
-		AchievementManager.Instance().SetProgress("ach_id08_simulationallstars", v2);		
+		AchievementManager.Instance().SetProgress("ach_id05_arcade15stars", arcadeStars);
+		AchievementManager.Instance().SetProgress("ach_id06_acradeallstars", arcadeStars);
+		AchievementManager.Instance().SetProgress("ach_id07_simulation15stars", simulatorStars);
+		AchievementManager.Instance().SetProgress("ach_id08_simulationallstars", simulatorStars);		
 	}
 	public Vector3 GetMissionPosition(int i)
 	{

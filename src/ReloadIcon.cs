@@ -27,8 +27,7 @@ public class ReloadIcon : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag;
-		flag = false;
+		bool visible = false;
 		if (!Settings.pause)
 		{
 			Touch[] touches = Input.touches;
@@ -37,7 +36,7 @@ public class ReloadIcon : MonoBehaviour
 				// Left half only, skipping touches on the throttle strip. The first match decides.
 				if (!(touches[i].position.x >= Screen.width / 2) && !ThrottleTouched(touches[i].position))
 				{
-					flag = true;
+					visible = true;
 					if (touches[i].phase == TouchPhase.Began)
 					{
 						this.transform.position = guiCamera.ScreenToWorldPoint(touches[i].position) + this.transform.forward;
@@ -45,18 +44,16 @@ public class ReloadIcon : MonoBehaviour
 					break;
 				}
 			}
-			this.renderer.enabled = flag;
+			this.renderer.enabled = visible;
 		}
 		// On desktop, a held right mouse button outside the throttle strip also shows the icon.
 		if (Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.IPhonePlayer)
 		{
-			Renderer renderer = this.renderer;
-			bool visible = flag;
-			if (!flag)
+			if (!visible)
 			{
 				visible = Input.GetMouseButton(1) && !ThrottleTouched(Input.mousePosition);
 			}
-			renderer.enabled = visible;
+			this.renderer.enabled = visible;
 		}
 	}
 
